@@ -43,10 +43,9 @@ namespace zalvaRel
             Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(ConfigurationManager.UserConfig.Language);
             Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(ConfigurationManager.UserConfig.Language);
 
-            // LoadPanelSettings writes the raw "$" keys into the labels and reloads every field
-            // from the stored config, so LoadLocalizations must run after it. Values edited in the
-            // window but not yet saved are replaced.
-            LoadPanelSettings();
+            // LoadLocalizationKeys writes the raw "$" keys back into the texts, so LoadLocalizations
+            // must run after it. Edits and the login state stay as they are.
+            LoadLocalizationKeys();
             LoadLocalizations();
         }
 
@@ -95,7 +94,28 @@ namespace zalvaRel
             // actually registered.
             cbSettingAutorun.Checked = ReadAutorun();
             _loggedIn = ConfigurationManager.UserConfig.LoggedIn;
+            LoadLocalizationKeys();
 
+            // Ustawienie bieżącej wartości (na podstawie wartości kulturowej) dla comboboxa.
+            int index = -1;
+            for (int i = 0, k = Helper.SupportedCultures_Label.Length; i < k; i++)
+            {
+                if (Helper.SupportedCultures_Code[i] == ConfigurationManager.UserConfig.Language)
+                {
+                    index = i;
+                    break;
+                }
+            }
+            // Assigning a new index raises SelectedIndexChanged, so on first load the handler
+            // localizes the texts once more. The index stays -1 when the saved code is not in the list.
+            cmbSettingsLanguage.SelectedIndex = index;
+        }
+
+        /// <summary>
+        /// Writes the "$" keys of the window's texts, as the login state wants them.
+        /// </summary>
+        private void LoadLocalizationKeys()
+        {
             // Ustawienie lokalizacji.
             lblSettingsLanguage.Text = "$Settings_Language";
             btnSettingSave.Text = "$Settings_Save";
@@ -118,21 +138,6 @@ namespace zalvaRel
                 // This must stay after the "$Settings_Login" assignment above, which it overrides.
                 btnSettingLogin.Text = "$Settings_Logout";
             }
-
-            // Ustawienie bieżącej wartości (na podstawie wartości kulturowej) dla comboboxa.
-            int index = -1;
-            for (int i = 0, k = Helper.SupportedCultures_Label.Length; i < k; i++)
-            {
-                if (Helper.SupportedCultures_Code[i] == ConfigurationManager.UserConfig.Language)
-                {
-                    index = i;
-                    break;
-                }
-            }
-            // Assigning a new index raises SelectedIndexChanged, so on first load the handler runs
-            // both loaders once more. The nested pass assigns the same index and goes no further.
-            // The index stays -1 when the saved code is not in the list.
-            cmbSettingsLanguage.SelectedIndex = index;
         }
 
         /// <summary>
@@ -157,7 +162,7 @@ namespace zalvaRel
                 using (Microsoft.Win32.RegistryKey registryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true))
                 {
                     // false keeps this from throwing when the value is already absent.
-                    registryKey.DeleteValue("zalvaRel", false);
+                    registryKey?.DeleteValue("zalvaRel", false);
                 }
             }
             else

@@ -1,0 +1,42 @@
+// Stand-in for WPF's System.Windows.Application, which Mono lacks: it raises Startup, runs the
+// Windows Forms message loop until Shutdown() and raises Exit.
+using System.Reflection;
+
+namespace System.Windows
+{
+    public class StartupEventArgs : EventArgs
+    {
+    }
+
+    public class ExitEventArgs : EventArgs
+    {
+    }
+
+    public class Application
+    {
+        public Application()
+        {
+            Current = this;
+        }
+
+        public static Application Current { get; private set; }
+
+        public static Assembly ResourceAssembly { get; set; } = Assembly.GetEntryAssembly();
+
+        public event EventHandler<StartupEventArgs> Startup;
+
+        public event EventHandler<ExitEventArgs> Exit;
+
+        public void Run()
+        {
+            Startup?.Invoke(this, new StartupEventArgs());
+            Forms.Application.Run();
+        }
+
+        public void Shutdown()
+        {
+            Exit?.Invoke(this, new ExitEventArgs());
+            Forms.Application.Exit();
+        }
+    }
+}
