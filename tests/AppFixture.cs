@@ -1,10 +1,13 @@
 using Newtonsoft.Json.Linq;
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -27,6 +30,7 @@ namespace zalvaRel.Tests
         public static readonly string Temp = Path.Combine(Root, "temp");
         public static readonly string ConfigFile = Path.Combine(Root, "config", "zalvaRel", "config.json");
         private static HttpListener site;
+        private static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
 
         public AppFixture()
         {
@@ -41,6 +45,15 @@ namespace zalvaRel.Tests
             Directory.CreateDirectory(Temp);
             Properties.Settings.Default["PublicUrl"] = Url;
             StartSite();
+            var thread = new Thread(() =>
+            {
+                foreach (Action action in work.GetConsumingEnumerable())
+                    action();
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            OnUiThread(() => new Control().CreateControl());
         }
 
         public static void StartSite()
@@ -103,7 +116,7 @@ namespace zalvaRel.Tests
         public static List<string> Answer(DialogResult answer, Action action)
         {
             var seen = new List<string>();
-            var timer = new Timer { Interval = 100 };
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (sender, e) =>
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.DialogResult == DialogResult.None).ToList())
@@ -123,6 +136,31 @@ namespace zalvaRel.Tests
                 timer.Dispose();
             }
             return seen;
+        }
+
+        /// <summary>
+        /// Runs the action on the thread that first used Windows Forms: under Mono, that thread's
+        /// message loop is the one that Application.Exit ends, as on the program's own thread.
+        /// </summary>
+        public static void OnUiThread(Action action)
+        {
+            Exception error = null;
+            var done = new ManualResetEventSlim();
+            work.Add(() =>
+            {
+                try
+                {
+                    action();
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+                done.Set();
+            });
+            done.Wait();
+            if (error != null)
+                ExceptionDispatchInfo.Capture(error).Throw();
         }
 
         /// <summary>

@@ -19,25 +19,28 @@ namespace zalvaRel.Tests
         {
             Set("notify", null);
             var menu = new List<string>();
-            var clicks = new Timer { Interval = 300 };
-            clicks.Tick += (sender, e) =>
-            {
-                NotifyIcon notify = Get<NotifyIcon>("notify");
-                if (notify == null)
-                    return;
-                ToolStripItemCollection items = notify.ContextMenuStrip.Items;
-                if (menu.Count == 0)
-                {
-                    menu.AddRange(items.Cast<ToolStripItem>().Select(i => i.Text));
-                    items[1].PerformClick();
-                }
-                else
-                    items[4].PerformClick();
-            };
-            clicks.Start();
             var windows = new List<string>();
-            windows.AddRange(Answer(DialogResult.OK, main));
-            clicks.Dispose();
+            OnUiThread(() =>
+            {
+                var clicks = new Timer { Interval = 300 };
+                clicks.Tick += (sender, e) =>
+                {
+                    NotifyIcon notify = Get<NotifyIcon>("notify");
+                    if (notify == null)
+                        return;
+                    ToolStripItemCollection items = notify.ContextMenuStrip.Items;
+                    if (menu.Count == 0)
+                    {
+                        menu.AddRange(items.Cast<ToolStripItem>().Select(i => i.Text));
+                        items[1].PerformClick();
+                    }
+                    else
+                        items[4].PerformClick();
+                };
+                clicks.Start();
+                windows.AddRange(Answer(DialogResult.OK, main));
+                clicks.Dispose();
+            });
             Get<System.Threading.Timer>("_tm").Dispose();
             return (menu, windows);
         }
