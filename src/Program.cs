@@ -46,7 +46,7 @@ namespace zalvaRel
                 .CreateLogger();
 
             //APP CULTURE
-            System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(ConfigurationManager.UserConfig.Language);
+            System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(ConfigurationManager.UserConfig.Language);
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(ConfigurationManager.UserConfig.Language);
 
             if (!ConfigurationManager.UserConfig.HideWelcome)

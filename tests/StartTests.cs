@@ -12,26 +12,29 @@ namespace zalvaRel.Tests
     public class StartTests
     {
         /// <summary>
-        /// Runs the program, opening Settings from the tray menu and then Exit; gives the tray menu and
-        /// the texts of the windows that opened.
+        /// Runs the program, opening Settings from the tray menu and then Exit; gives the tray menu,
+        /// the tooltip and the texts of the windows that opened.
         /// </summary>
-        private static (List<string> menu, List<string> windows) RunMain(Action main)
+        private static (List<string> menu, List<string> windows) RunMain(Action main, string tooltip)
         {
             Set("notify", null);
             var menu = new List<string>();
             var windows = new List<string>();
             OnUiThread(() =>
             {
+                int waits = 0;
                 var clicks = new Timer { Interval = 300 };
                 clicks.Tick += (sender, e) =>
                 {
                     NotifyIcon notify = Get<NotifyIcon>("notify");
-                    if (notify == null)
+                    // The timer's first round sets the tooltip on a thread of its own.
+                    if (notify == null || (notify.Text != tooltip && ++waits < 20))
                         return;
                     ToolStripItemCollection items = notify.ContextMenuStrip.Items;
                     if (menu.Count == 0)
                     {
                         menu.AddRange(items.Cast<ToolStripItem>().Select(i => i.Text));
+                        menu.Add(notify.Text);
                         items[1].PerformClick();
                     }
                     else
@@ -51,18 +54,26 @@ namespace zalvaRel.Tests
             ConfigurationManager.UserConfig.HideWelcome = false;
             ConfigurationManager.UserConfig.Language = "en-US";
 
-            var (menu, windows) = RunMain(() => Program.Main(new string[0]));
+            var (menu, windows) = RunMain(() => Program.Main(new string[0]), "zalvaRel");
 
-            Assert.Equal(new[] { "Public site", "Settings", "Check for updates", "", "Exit" }, menu);
+            Assert.Equal(new[] { "Public site", "Settings", "Check for updates", "", "Exit", "zalvaRel" }, menu);
             Assert.Equal(new[] { "Welcome to zalvaRel", "zalvaRel - Settings" }, windows);
             Assert.Contains("\"HideWelcome\": true", File.ReadAllText(ConfigFile));
             Assert.Null(Get<NotifyIcon>("notify"));
 
             ConfigurationManager.UserConfig.Language = "it-IT";
-            // Mono keeps the named mutex of the first Main in this process.
-            (menu, windows) = RunMain(() => Call("MainInternal"));
+            StopSite();
+            try
+            {
+                // Mono keeps the named mutex of the first Main in this process.
+                (menu, windows) = RunMain(() => Call("MainInternal"), "zalvaRel - nessuna connessione");
+            }
+            finally
+            {
+                StartSite();
+            }
 
-            Assert.Equal(new[] { "Sito pubblico", "Impostazioni", "Verifica aggiornamenti", "", "Esci" }, menu);
+            Assert.Equal(new[] { "Sito pubblico", "Impostazioni", "Verifica aggiornamenti", "", "Esci", "zalvaRel - nessuna connessione" }, menu);
             Assert.Equal(new[] { "zalvaRel - Impostazioni" }, windows);
         }
 
