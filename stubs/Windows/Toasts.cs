@@ -155,8 +155,18 @@ namespace Windows.UI.Notifications
             string image = src == "" ? "" : new Uri(src).LocalPath;
             Console.WriteLine($"toast: {string.Join(" | ", texts)} | {image}");
 
+            // The image is read now: the next toast may download over the same file.
+            Image picture = null;
+            try
+            {
+                picture = Image.FromStream(new MemoryStream(File.ReadAllBytes(image)));
+            }
+            catch (Exception)
+            {
+                // No image, or not one that can be shown: the toast goes without it.
+            }
             int slot = Interlocked.Increment(ref shown) % 6;
-            var thread = new Thread(() => Application.Run(new ToastForm(toast, texts, image, slot)));
+            var thread = new Thread(() => Application.Run(new ToastForm(toast, texts, picture, slot)));
             thread.IsBackground = true;
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
@@ -165,7 +175,7 @@ namespace Windows.UI.Notifications
 
     internal class ToastForm : Form
     {
-        public ToastForm(ToastNotification toast, string[] texts, string image, int slot)
+        public ToastForm(ToastNotification toast, string[] texts, Image image, int slot)
         {
             FormBorderStyle = FormBorderStyle.None;
             ShowInTaskbar = false;
@@ -176,9 +186,7 @@ namespace Windows.UI.Notifications
             Rectangle area = Screen.PrimaryScreen.WorkingArea;
             Location = new Point(area.Right - Width - 8, area.Bottom - (Height + 8) * (slot + 1));
 
-            var picture = new PictureBox { Bounds = new Rectangle(8, 8, 64, 64), SizeMode = PictureBoxSizeMode.Zoom };
-            if (File.Exists(image))
-                picture.Image = Image.FromFile(image);
+            var picture = new PictureBox { Bounds = new Rectangle(8, 8, 64, 64), SizeMode = PictureBoxSizeMode.Zoom, Image = image };
             var label = new Label { Bounds = new Rectangle(80, 8, 272, 64), Text = string.Join(Environment.NewLine, texts) };
             Controls.Add(picture);
             Controls.Add(label);
