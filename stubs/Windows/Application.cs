@@ -1,5 +1,5 @@
-// Stand-in for WPF's System.Windows.Application, which Mono lacks: it raises Startup, runs the
-// Windows Forms message loop until Shutdown() and raises Exit.
+// Stand-in for WPF's System.Windows.Application, which Mono lacks: it runs the Windows Forms
+// message loop, raising Startup from within it, until Shutdown(), which raises Exit.
 using System.Reflection;
 
 namespace System.Windows
@@ -29,7 +29,14 @@ namespace System.Windows
 
         public void Run()
         {
-            Startup?.Invoke(this, new StartupEventArgs());
+            // As WPF does, Startup comes from within the running message loop.
+            EventHandler startup = null;
+            startup = (sender, e) =>
+            {
+                Forms.Application.Idle -= startup;
+                Startup?.Invoke(this, new StartupEventArgs());
+            };
+            Forms.Application.Idle += startup;
             Forms.Application.Run();
         }
 
