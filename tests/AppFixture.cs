@@ -35,7 +35,7 @@ namespace zalvaRel.Tests
         public AppFixture()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
-            string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
+            string source = Path.Combine(Path.GetDirectoryName(typeof(AppFixture).Assembly.Location), "data");
             foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
             {
                 string copy = Data + file.Substring(source.Length);

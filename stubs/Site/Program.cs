@@ -30,11 +30,20 @@ namespace zalvaRel.Site
             listener.Start();
             var thread = new Thread(() =>
             {
-                while (listener.IsListening)
+                while (true)
                 {
+                    HttpListenerContext context;
                     try
                     {
-                        Answer(listener.GetContext(), new Uri(prefix), data);
+                        context = listener.GetContext();
+                    }
+                    catch (Exception)
+                    {
+                        return; // closed
+                    }
+                    try
+                    {
+                        Answer(context, new Uri(prefix), data);
                     }
                     catch (Exception ex)
                     {
