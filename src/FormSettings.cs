@@ -37,11 +37,11 @@ namespace zalvaRel
             if (cmbSettingsLanguage.SelectedIndex == -1)
                 return;
 
-            // Zapisanie wybranego języka jako wartość kulturowa w ustawieniach
-            // i ustawienie dla aplikacji nowej kultury.
-            ConfigurationManager.UserConfig.Language = Helper.SupportedCultures_Code[cmbSettingsLanguage.SelectedIndex];
-            Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(ConfigurationManager.UserConfig.Language);
-            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(ConfigurationManager.UserConfig.Language);
+            // The chosen language becomes the thread's culture; it reaches the settings only on Save,
+            // and OnFormClosed gives the thread back the stored one.
+            string language = Helper.SupportedCultures_Code[cmbSettingsLanguage.SelectedIndex];
+            Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(language);
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(language);
 
             // LoadLocalizationKeys writes the raw "$" keys back into the texts, so LoadLocalizations
             // must run after it. Edits and the login state stay as they are.
@@ -180,6 +180,16 @@ namespace zalvaRel
         {
             DialogResult = DialogResult.Cancel;
             Close();
+        }
+
+        /// <summary>
+        /// Restores the stored culture, so a language switch that was not saved ends with the window.
+        /// </summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(ConfigurationManager.UserConfig.Language);
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(ConfigurationManager.UserConfig.Language);
+            base.OnFormClosed(e);
         }
 
         /// <summary>

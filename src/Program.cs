@@ -196,8 +196,11 @@ namespace zalvaRel
             System.Windows.Application.Current.Shutdown();
         }
 
+        static readonly object timerLock = new object();
         private static void TimerCallback(object state)
         {
+            // A round still waiting on the site makes the next one skip, so no two read the same LastID.
+            if (!Monitor.TryEnter(timerLock)) return;
             try
             {
                 EmptyTempFolderAsync();
@@ -220,7 +223,7 @@ namespace zalvaRel
 
                 int lastID = ConfigurationManager.UserConfig.LastID;
 
-                string address = $"{Properties.Settings.Default.PublicUrl}api/applaunchquery?afterAlertID={lastID}&userID={userID}&language={language}";
+                string address = $"{Properties.Settings.Default.PublicUrl}api/applaunchquery?afterAlertID={lastID}&userID={Uri.EscapeDataString(userID)}&language={language}";
 
                 string remoteResult = null;
                 try
@@ -275,6 +278,10 @@ namespace zalvaRel
             catch (Exception ex)
             {
                 Log.Logger.Error($"TimerCallback: exception {ex}");
+            }
+            finally
+            {
+                Monitor.Exit(timerLock);
             }
         }
 

@@ -61,10 +61,11 @@ namespace zalvaRel.Tests
         [Fact]
         public void SaveWithNoLanguageWarnsAndStoresNothing()
         {
+            ConfigurationManager.UserConfig.Language = "en-US";
             ConfigurationManager.SaveConfig();
             string stored = File.ReadAllText(ConfigFile);
 
-            Assert.Equal(new[] { "$Settings_NoLanguageSelected_Text".Localize() }, Save(DialogResult.OK, false, -1));
+            Assert.Equal(new[] { "Select a language." }, Save(DialogResult.OK, false, -1));
             Assert.Equal(stored, File.ReadAllText(ConfigFile));
         }
 

@@ -187,7 +187,7 @@ namespace Windows.UI.Notifications
             Location = new Point(area.Right - Width - 8, area.Bottom - (Height + 8) * (slot + 1));
 
             var picture = new PictureBox { Bounds = new Rectangle(8, 8, 64, 64), SizeMode = PictureBoxSizeMode.Zoom, Image = image };
-            var label = new Label { Bounds = new Rectangle(80, 8, 272, 64), Text = string.Join(Environment.NewLine, texts) };
+            var label = new Label { UseMnemonic = false, Bounds = new Rectangle(80, 8, 272, 64), Text = string.Join(Environment.NewLine, texts) };
             Controls.Add(picture);
             Controls.Add(label);
 
