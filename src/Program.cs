@@ -128,9 +128,9 @@ namespace zalvaRel
 
                 try
                 {
-                    using (WebClient wc0 = new WebClient())
+                    using (WebClient wc = new WebClient())
                     {
-                        wc0.DownloadFile(msiUrl, pathToMsi);
+                        wc.DownloadFile(msiUrl, pathToMsi);
                     }
                 }
                 catch (Exception)
@@ -260,17 +260,17 @@ namespace zalvaRel
                 if (lastID == 0) //il primo giro non notifico
                     return;
 
-                int newMessaged = 0;
+                int notifiedCount = 0;
                 //per ogni messaggio nuovo chiamo lo showalert
                 foreach (var item in allerte.newAlerts)
                 {
-                    if (newMessaged == MAX_NOTIFICATIONS) //se il numero di messaggi è troppo alto non notifico tutti gli avvisi
+                    if (notifiedCount == MAX_NOTIFICATIONS) //se il numero di messaggi è troppo alto non notifico tutti gli avvisi
                     {
                         ShowToastXml(null);
                         break;
                     }
 
-                    newMessaged++;
+                    notifiedCount++;
 
                     ShowToastXml(item);
                 }
